@@ -1,0 +1,41 @@
+// Stand-in for the NGUI widget kit: labels, sprites and panels keep their state and print what
+// changes on screen; NGUITools.SetActive shows or hides a widget.
+using UnityEngine;
+
+public class UILabel : MonoBehaviour
+{
+	string shown = "";
+	public string text
+	{
+		get => shown;
+		set { if (value != shown) Engine.Say($"[label] {name}: {value}"); shown = value; }
+	}
+}
+
+public class UISprite : MonoBehaviour
+{
+	string sprite = "";
+	public Color color = Color.white;
+	public int width = 48, height = 48;
+	public string spriteName
+	{
+		get => sprite;
+		set { if (value != sprite) Engine.Say($"[sprite] {name}: {value}"); sprite = value; }
+	}
+}
+
+public class UIPanel : MonoBehaviour
+{
+	float visible = 1;
+	public Vector2 clipOffset;
+	public float alpha
+	{
+		get => visible;
+		set { if (value != visible) Engine.Say($"[panel] {name} alpha {value:0.##}"); visible = value; }
+	}
+}
+
+public static class NGUITools
+{
+	public static void SetActive(GameObject go, bool state) => go.SetActive(state);
+}
