@@ -10,6 +10,7 @@ public class UILabel : MonoBehaviour
 		get => shown;
 		set { if (value != shown) Engine.Say($"[label] {name}: {value}"); shown = value; }
 	}
+	internal override string State => "label " + shown;
 }
 
 public class UISprite : MonoBehaviour
@@ -22,6 +23,7 @@ public class UISprite : MonoBehaviour
 		get => sprite;
 		set { if (value != sprite) Engine.Say($"[sprite] {name}: {value}"); sprite = value; }
 	}
+	internal override string State => $"sprite {sprite}, colour {color}, {width}x{height}";
 }
 
 public class UIPanel : MonoBehaviour
@@ -33,6 +35,7 @@ public class UIPanel : MonoBehaviour
 		get => visible;
 		set { if (value != visible) Engine.Say($"[panel] {name} alpha {value:0.##}"); visible = value; }
 	}
+	internal override string State => $"panel alpha {visible:0.##}, clip offset {clipOffset}";
 }
 
 public static class NGUITools

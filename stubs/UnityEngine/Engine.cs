@@ -47,6 +47,14 @@ namespace UnityEngine
 			try { return build(); } finally { buildingAsset = false; }
 		}
 
+		/// <summary>The object of that name in the scene, an active one first.</summary>
+		public static GameObject Named(string name) => live.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+
+		/// <summary>One object's state, as `show` prints it.</summary>
+		public static string Describe(GameObject go) =>
+			$"{go.name}: {(go.activeInHierarchy ? "shown" : "hidden")}, tag {go.tag}, position {go.transform.position}, rotation {go.transform.eulerAngles}, scale {go.transform.localScale}"
+			+ string.Concat(go.components.Skip(1).Select(c => "\n  " + (c.State ?? c.GetType().Name)));
+
 		internal static IEnumerable<GameObject> Active() => live.Where(g => g.activeInHierarchy).ToList();
 
 		/// <summary>Calls Awake on the components of an object and its children that are active and not yet awake.</summary>
@@ -122,7 +130,8 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name) => levelToLoad = name;
 
-		static void Load(string name)
+		/// <summary>Swaps in a scene at once, keeping DontDestroyOnLoad objects; the game's own loads wait for the end of the frame.</summary>
+		public static void Load(string name)
 		{
 			levelToLoad = null;
 			if (!Scenes.TryGetValue(name, out var build)) { Output($"[scene] {name} is missing"); return; }
@@ -146,14 +155,16 @@ namespace UnityEngine
 		}
 
 		static IEnumerable<Component> Scripts() => Active().SelectMany(g => g.components.ToList()).Where(c => !c.destroyed && c.gameObject.activeInHierarchy);
+		/// <summary>Scripts that have had their Start: only they get Update, LateUpdate and OnGUI.</summary>
+		static IEnumerable<Component> Running() => Scripts().Where(c => c.started);
 
 		/// <summary>Runs one frame of DeltaTime seconds.</summary>
 		public static void Frame()
 		{
 			Time.Advance();
 			foreach (var c in Scripts().Where(c => c.awoken && !c.started).ToList()) { c.started = true; Call(c, "Start"); }
-			foreach (var c in Scripts()) c.Tick();
-			foreach (var c in Scripts()) Call(c, "Update");
+			foreach (var c in Running()) c.Tick();
+			foreach (var c in Running()) Call(c, "Update");
 			foreach (var p in invokes.Where(p => p.due <= Time.now).OrderBy(p => p.due).ToList())
 			{
 				if (!invokes.Contains(p)) continue;
@@ -161,8 +172,8 @@ namespace UnityEngine
 				Call(p.target, p.method);
 			}
 			foreach (var c in routines.Where(c => c.waitFor == null || (c.waitFor is WaitForSeconds && c.until <= Time.now)).ToList()) Step(c);
-			foreach (var c in Scripts()) Call(c, "LateUpdate");
-			foreach (var c in Scripts()) Call(c, "OnGUI");
+			foreach (var c in Running()) Call(c, "LateUpdate");
+			foreach (var c in Running()) Call(c, "OnGUI");
 			GUI.EndFrame();
 			foreach (var c in routines.Where(c => c.waitFor is WaitForEndOfFrame).ToList()) Step(c);
 			foreach (var o in destroyQueue.ToList())

@@ -65,7 +65,7 @@ namespace UnityEngine
 				return new Vector3(Deg(ex), Deg(ey), Deg(ez));
 			}
 		}
-		static float Deg(double radians) { var d = (float)(radians * 180 / Math.PI) % 360; return d < 0 ? d + 360 : d; }
+		static float Deg(double radians) { var d = (float)(radians * 180 / Math.PI) % 360; return d < 0 ? d + 360 : d + 0; }
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 		public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
