@@ -59,7 +59,8 @@ namespace UnityEngine
 		public int layer;
 		public readonly Transform transform;
 		internal readonly List<Component> components = new List<Component>();
-		internal bool activeSelf = true, keep, asset;
+		public bool activeSelf { get; internal set; } = true;
+		internal bool keep, asset;
 
 		public GameObject(string name)
 		{
