@@ -169,7 +169,7 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(p)) continue;
 				if (p.repeat >= 0) p.due += Math.Max(p.repeat, Time.deltaTime); else invokes.Remove(p);
-				Call(p.target, p.method);
+				if (!Call(p.target, p.method)) Output($"[error] Trying to Invoke method: {p.target.GetType().Name}.{p.method} couldn't be called.");
 			}
 			foreach (var c in routines.Where(c => c.waitFor == null || (c.waitFor is WaitForSeconds && c.until <= Time.now)).ToList()) Step(c);
 			foreach (var c in Running()) Call(c, "LateUpdate");
