@@ -31,9 +31,9 @@ public static class Scenes
 			Engine.Resources[name] = Engine.Asset(() => new GameObject(name));
 		foreach (var name in new[] { "S_Bomb", "S_BombAB" }) Engine.Resources[name] = new AudioClip(name);
 		foreach (var dino in Dinos) Engine.Resources[dino + "F"] = White(dino + "F", 512);
-		Engine.Scenes["Main"] = Main;
-		Engine.Scenes["Cam"] = Cam;
-		Engine.Scenes["Drawing"] = Drawing;
+		Engine.Scenes["Main"] = MainScene;
+		Engine.Scenes["Cam"] = CamScene;
+		Engine.Scenes["Drawing"] = DrawingScene;
 	}
 
 	static Texture2D White(string name, int size) => new Texture2D(size, size) { name = name };
@@ -93,7 +93,7 @@ public static class Scenes
 		return go;
 	}
 
-	static void Main()
+	static void MainScene()
 	{
 		var root = Obj<Root>("Root");
 		root.AddComponent<MicControl>(); root.AddComponent<Animator>(); root.AddComponent<AudioSource>(); root.AddComponent<FpsCounter>();
@@ -168,7 +168,7 @@ public static class Scenes
 		foreach (var action in new[] { "LegLeft", "LegRight", "AROn", "AROff" }) Ani("BT_" + action, action);
 	}
 
-	static void Cam()
+	static void CamScene()
 	{
 		var root = Obj<RootC>("Root");
 		root.AddComponent<AudioSource>();
@@ -213,7 +213,7 @@ public static class Scenes
 		Action("BT_CamReset", model, "CamReset");
 	}
 
-	static void Drawing()
+	static void DrawingScene()
 	{
 		var canvas = Obj<Drawing>("Canvas");
 		canvas.AddComponent<GUITexture>();

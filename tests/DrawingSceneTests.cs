@@ -80,8 +80,9 @@ public class DrawingSceneTests
 	{
 		var s = InDrawing().Do("color 1 0 0", "tap 100 100", "click BT_Rex00");
 		Assert.Equal(White, Pixel(100, 100));
-		var pattern = new Texture2D(512, 512, Color.clear);
-		for (int x = 0; x < 256; x++) pattern.SetPixel(x, 10, new Color(0, 1, 0));
+		var pattern = new Texture2D(512, 512);
+		for (int y = 0; y < 512; y++)
+			for (int x = 0; x < 512; x++) pattern.SetPixel(x, y, y == 10 && x < 256 ? new Color(0, 1, 0) : new Color(0, 0, 0, 0));
 		Get<Drawing>("Canvas").tRex0 = pattern;
 		s.Do("tap 300 300", "click BT_Rex01");
 		Assert.Equal(new Color(0, 1, 0).ToString(), Pixel(100, 10));

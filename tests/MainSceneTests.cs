@@ -252,7 +252,6 @@ public class MainSceneTests
 		Assert.True(Get<Renderer>("Leaf1").enabled);
 		Assert.False(Get<Renderer>("Leaf3").enabled);
 		s.Do("key f1", "wait 0.1");
-		Assert.True(s.Saw("[gui] label hidden"));
-		Assert.Empty(GUI.Labels);
+		Assert.True(s.Saw("[gui] label hidden at (0, 0, 200, 20)"));
 	}
 }

@@ -196,7 +196,6 @@ namespace UnityEngine
 			last = drawn;
 			drawn = new Dictionary<Rect, string>();
 		}
-		public static IEnumerable<string> Labels => last.Values;
 	}
 
 	public class Texture : Object
@@ -216,11 +215,12 @@ namespace UnityEngine
 	{
 		Color[] pixels;
 
-		public Texture2D(int width, int height) : this(width, height, Color.white) { }
-		public Texture2D(int width, int height, Color fill)
+		/// <summary>A new texture is plain white.</summary>
+		public Texture2D(int width, int height)
 		{
 			this.width = width; this.height = height;
-			pixels = Enumerable.Repeat(fill, width * height).ToArray();
+			pixels = new Color[width * height];
+			Array.Fill(pixels, Color.white);
 		}
 
 		int Index(int x, int y) => ((y % height + height) % height) * width + (x % width + width) % width;

@@ -116,7 +116,6 @@ namespace UnityEngine
 
 		public Transform transform => gameObject.transform;
 		public new string name { get => gameObject.name; set => gameObject.name = value; }
-		public string tag => gameObject.tag;
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 		public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
@@ -165,7 +164,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -213,7 +212,5 @@ namespace UnityEngine
 
 		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up);
-
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
 }

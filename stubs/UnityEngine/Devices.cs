@@ -18,13 +18,12 @@ namespace UnityEngine
 		/// <summary>How many cameras the device has: the first faces the rear, the second the front.</summary>
 		public static int cameraCount = 2;
 		public string deviceName;
-		public int requestedFPS;
 		public float videoRotationAngle;
 		public bool isPlaying { get; private set; }
 
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
 		{
-			this.deviceName = deviceName; width = requestedWidth; height = requestedHeight; this.requestedFPS = requestedFPS;
+			this.deviceName = deviceName; width = requestedWidth; height = requestedHeight;
 			name = "camera image";
 		}
 
