@@ -12,6 +12,7 @@ public static class Scenes
 	public static readonly string[] Dinos = { "Rex", "Tricera", "Spino", "Stego", "Brachio", "Parasaur" };
 	static readonly string[] SkinFields = { "Rex", "Tri", "Spi", "Ste", "Bra", "Pra" };
 	static Dictionary<string, Texture2D> skins;
+	static GameObject burp, star;
 
 	public static void Register()
 	{
@@ -27,8 +28,10 @@ public static class Scenes
 			}
 			return go;
 		});
-		foreach (var name in new[] { "OpenIABEventManager", "FX_Bomb", "FX_Ground", "FX_Fart", "FX_Burp", "FX_Star" })
+		foreach (var name in new[] { "OpenIABEventManager", "FX_Bomb", "FX_Ground", "FX_Fart" })
 			Engine.Resources[name] = Engine.Asset(() => new GameObject(name));
+		burp = Engine.Asset(() => new GameObject("FX_Burp"));
+		star = Engine.Asset(() => new GameObject("FX_Star"));
 		foreach (var name in new[] { "S_Bomb", "S_BombAB" }) Engine.Resources[name] = new AudioClip(name);
 		foreach (var dino in Dinos) Engine.Resources[dino + "F"] = White(dino + "F", 512);
 		Engine.Scenes["Main"] = MainScene;
@@ -101,11 +104,11 @@ public static class Scenes
 		{
 			var dino = Obj(name, null, "Dino", name == "Rex");
 			Art(dino.AddComponent<Dino>()); dino.AddComponent<Animator>(); dino.AddComponent<AudioSource>();
-			Obj<Burp>("Bip Head", dino).GetComponent<Burp>().prefab = (GameObject)Engine.Resources["FX_Burp"];
+			Obj<Burp>("Bip Head", dino).GetComponent<Burp>().prefab = burp;
 			Obj<Fart>("Bip Pelvis", dino).GetComponent<Fart>().prefab = (GameObject)Engine.Resources["FX_Fart"];
 			Obj<Tail>("Bip Tail", dino);
 			Obj<mDN>("Bip Mouth", dino).AddComponent<Animator>();
-			Obj<EF_Star>("Star", dino).GetComponent<EF_Star>().prefab = (GameObject)Engine.Resources["FX_Star"];
+			Obj<EF_Star>("Star", dino).GetComponent<EF_Star>().prefab = star;
 			Obj<Renderer>("Body", dino).renderer.material.mainTexture = skins[name];
 			Set(root.GetComponent<Root>(), name, dino);
 		}

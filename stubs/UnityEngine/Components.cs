@@ -149,16 +149,17 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
+		AudioClip played;
 		bool muted;
 		public bool mute
 		{
 			get => muted;
 			set { if (value != muted) Engine.Say($"[sound] {name} {(value ? "muted" : "unmuted")}"); muted = value; }
 		}
-		public void Play() => Engine.Say($"[sound] {name} plays {clip?.name}");
-		public void PlayOneShot(AudioClip c) => Engine.Say($"[sound] {name} plays {c?.name}");
+		public void Play() => PlayOneShot(clip);
+		public void PlayOneShot(AudioClip c) { played = c; Engine.Say($"[sound] {name} plays {c?.name}"); }
 		public void Stop() => Engine.Say($"[sound] {name} stops {clip?.name}");
-		internal override string State => $"audio {clip?.name}{(muted ? ", muted" : "")}";
+		internal override string State => $"audio {clip?.name}, last played {played?.name}{(muted ? ", muted" : "")}";
 	}
 
 	public class ParticleEmitter : Component
