@@ -135,15 +135,13 @@ namespace UnityEngine
 		{
 			levelToLoad = null;
 			if (!Scenes.TryGetValue(name, out var build)) { Output($"[scene] {name} is missing"); return; }
-			foreach (var go in live.Where(g => !g.keep && !g.Kept()).ToList()) Remove(go);
+			foreach (var go in live.Where(g => g.transform.parent == null && !g.keep).ToList()) Remove(go);
 			loading = true;
 			try { build(); } finally { loading = false; }
 			LoadedScene = name;
 			Output($"[scene] {name} loaded");
 			foreach (var go in live.Where(g => g.transform.parent == null).ToList()) Wake(go);
 		}
-
-		static bool Kept(this GameObject go) => go.transform.parent != null && (go.transform.parent.gameObject.keep || go.transform.parent.gameObject.Kept());
 
 		static void Remove(GameObject go)
 		{
