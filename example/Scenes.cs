@@ -28,6 +28,7 @@ public static class Scenes
 		});
 		foreach (var name in new[] { "OpenIABEventManager", "FX_Bomb", "FX_Ground", "FX_Fart" })
 			Engine.Resources[name] = Engine.Asset(() => new GameObject(name));
+		((GameObject)Engine.Resources["OpenIABEventManager"]).AddComponent<OpenIABEventManager>();
 		burp = Engine.Asset(() => new GameObject("FX_Burp"));
 		star = Engine.Asset(() => new GameObject("FX_Star"));
 		foreach (var name in new[] { "S_Bomb", "S_BombAB" }) Engine.Resources[name] = new AudioClip(name);
@@ -184,6 +185,7 @@ public static class Scenes
 			script.EF_Farting = Obj<ParticleEmitter>("EF_Farting", script.Pelvis);
 			var clips = dino.AddComponent<Animation>();
 			foreach (var clip in new[] { "Idle", "Walk", "Run", "Roar", "Bite", "Fart" }) clips.Add(clip);
+			clips.clip = "Idle";
 			dino.AddComponent<AudioSource>();
 			Obj<Renderer>("Body", dino).renderer.material.mainTexture = skins[name];
 			Set(root.GetComponent<RootC>(), name, dino);

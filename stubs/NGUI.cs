@@ -30,10 +30,11 @@ public class UIPanel : MonoBehaviour
 {
 	float visible = 1;
 	public Vector2 clipOffset;
+	/// <summary>Kept within 0 to 1.</summary>
 	public float alpha
 	{
 		get => visible;
-		set { if (value != visible) Engine.Say($"[panel] {name} alpha {value:0.##}"); visible = value; }
+		set { value = Mathf.Clamp01(value); if (value != visible) Engine.Say($"[panel] {name} alpha {value:0.##}"); visible = value; }
 	}
 	internal override string State => $"panel alpha {visible:0.##}, clip offset {clipOffset}";
 }

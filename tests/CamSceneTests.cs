@@ -20,6 +20,7 @@ public class CamSceneTests
 		Assert.NotNull(Obj("Pose_Spino"));
 		Assert.Null(Obj("Pose_Rex"));
 		Assert.Equal("Idle", Get<UILabel>("L_Idle").text);
+		Assert.True(Clip("Idle").time > 0);
 		Assert.True(s.Saw("[device] camera 'Front Camera' playing"));
 		Assert.True(Obj("WebTexture").transform.localScale.x < 0);
 	}

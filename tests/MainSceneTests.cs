@@ -19,6 +19,10 @@ public class MainSceneTests
 		Assert.Single(GameObject.FindGameObjectsWithTag("DinoTex"));
 		Assert.Equal("Stego", GameObject.FindGameObjectWithTag("Dino").name);
 		Assert.Equal("D3", Get<UISprite>("BT_Dino").spriteName);
+		s.Do("click BT_changeDinoOn", "click BT_Dino00", "wait 0.3", "send Rex EF_Burping");
+		var burp = Obj("FX_Burp(Clone)");
+		Assert.True(burp.activeInHierarchy);
+		Assert.Equal("Rex", burp.transform.parent.parent.name);
 	}
 
 	[Fact]
@@ -174,7 +178,7 @@ public class MainSceneTests
 	public void M9_StoreFadesInAndOut()
 	{
 		var s = new Session("wait 0.1").Do("click BT_GoStore", "wait 0.4");
-		Assert.Equal(new[] { "[panel] P_Payment alpha 0.4", "[panel] P_Payment alpha 0.8", "[panel] P_Payment alpha 1.2" }, s.Lines.Where(l => l.StartsWith("[panel]")));
+		Assert.Equal(new[] { "[panel] P_Payment alpha 0.4", "[panel] P_Payment alpha 0.8", "[panel] P_Payment alpha 1" }, s.Lines.Where(l => l.StartsWith("[panel]")));
 		s.Do("click BT_ExitStore", "wait 0.3");
 		Assert.Equal(new[] { "[panel] P_Payment alpha 0.5", "[panel] P_Payment alpha 0" }, s.Lines.Where(l => l.StartsWith("[panel]")));
 		Assert.False(Obj("P_Payment").activeSelf);

@@ -19,7 +19,6 @@ public class Session
 		BrushCam.CK_Touch = true;
 		Player.Start();
 		Application.dataPath = Path.Combine(Path.GetTempPath(), "dino-tests", "Data");
-		UnityEngine.Random.seed = 1;
 		Do(settings);
 	}
 

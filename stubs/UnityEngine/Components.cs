@@ -112,10 +112,11 @@ namespace UnityEngine
 		internal bool playing;
 	}
 
-	/// <summary>Legacy clip player: named clips, one playing at a time.</summary>
+	/// <summary>Legacy clip player: named clips, one playing at a time; the default clip plays when its object starts.</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
 		public List<AnimationState> clips = new List<AnimationState>();
+		public string clip;
 		public void Add(string clip) => clips.Add(new AnimationState { name = clip });
 		public bool Play(string clip)
 		{

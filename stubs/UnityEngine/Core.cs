@@ -98,7 +98,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) => Engine.Send(this, methodName, null, true);
-		public void SendMessage(string methodName, object value) => Engine.Send(this, methodName, value, true);
 
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Camera camera => GetComponent<Camera>();
@@ -117,7 +116,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public new string name { get => gameObject.name; set => gameObject.name = value; }
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-		public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
 		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 		public AudioSource audio => gameObject.audio;
 		public Camera camera => gameObject.camera;
@@ -153,16 +151,10 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal object waitFor;
-		internal double until;
 	}
 
 	public class YieldInstruction { }
 	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
 
 	public class Transform : Component
 	{

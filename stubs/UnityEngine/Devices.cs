@@ -23,7 +23,9 @@ namespace UnityEngine
 
 		public WebCamTexture(string deviceName, int requestedWidth, int requestedHeight, int requestedFPS)
 		{
-			this.deviceName = deviceName; width = requestedWidth; height = requestedHeight;
+			// An empty or null name opens the first device.
+			this.deviceName = string.IsNullOrEmpty(deviceName) && cameraCount > 0 ? devices[0].name : deviceName;
+			width = requestedWidth; height = requestedHeight;
 			name = "camera image";
 		}
 
@@ -50,8 +52,6 @@ namespace UnityEngine
 		static AudioClip recording;
 		static double started, wavStart;
 		static long written;
-
-		public static string[] devices => new[] { "Microphone" };
 
 		/// <summary>Names the WAV file that the microphone hears from now on; null for silence.</summary>
 		public static void Source(string path)

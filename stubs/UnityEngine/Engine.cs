@@ -124,7 +124,6 @@ namespace UnityEngine
 		{
 			if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy || !c.routine.MoveNext()) { routines.Remove(c); return; }
 			c.waitFor = c.routine.Current;
-			if (c.waitFor is WaitForSeconds w) c.until = Time.now + w.seconds;
 			if (!routines.Contains(c)) routines.Add(c);
 		}
 
@@ -160,7 +159,13 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance();
-			foreach (var c in Scripts().Where(c => c.awoken && !c.started).ToList()) { c.started = true; Call(c, "Start"); }
+			// A script whose object was hidden meanwhile gets its Start later, when it is shown.
+			foreach (var c in Scripts().Where(c => c.awoken && !c.started).ToList())
+				if (!c.destroyed && c.gameObject.activeInHierarchy)
+				{
+					c.started = true;
+					if (c is Animation a && a.clip != null) a.Play(a.clip); else Call(c, "Start");
+				}
 			foreach (var c in Running()) c.Tick();
 			foreach (var c in Running()) Call(c, "Update");
 			foreach (var p in invokes.Where(p => p.due <= Time.now).OrderBy(p => p.due).ToList())
@@ -169,7 +174,7 @@ namespace UnityEngine
 				if (p.repeat >= 0) p.due += Math.Max(p.repeat, Time.deltaTime); else invokes.Remove(p);
 				if (!Call(p.target, p.method)) Output($"[error] Trying to Invoke method: {p.target.GetType().Name}.{p.method} couldn't be called.");
 			}
-			foreach (var c in routines.Where(c => c.waitFor == null || (c.waitFor is WaitForSeconds && c.until <= Time.now)).ToList()) Step(c);
+			foreach (var c in routines.Where(c => c.waitFor == null).ToList()) Step(c);
 			foreach (var c in Running()) Call(c, "LateUpdate");
 			foreach (var c in Running()) Call(c, "OnGUI");
 			GUI.EndFrame();

@@ -54,7 +54,6 @@ namespace UnityEngine
 		/// <summary>Each frame lasts this long, in simulated seconds.</summary>
 		public const float deltaTime = 0.02f;
 		internal static double now;
-		public static float time => (float)now;
 		public static float realtimeSinceStartup => (float)now;
 		internal static void Advance() => now += deltaTime;
 		internal static void Reset() => now = 0;
@@ -107,8 +106,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-		public static int seed { set => random = new System.Random(value); }
+		static readonly System.Random random = new System.Random();
 		/// <summary>From min up to but not including max.</summary>
 		public static int Range(int min, int max) => random.Next(min, max);
 	}
