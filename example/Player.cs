@@ -31,7 +31,12 @@ public static class Player
 				case "click": Widget(name, true, true); break;
 				case "press": Widget(name, true, false); break;
 				case "release": Widget(name, false, true); break;
-				case "touch": Touch(name); break;
+				case "touch":
+					bool moved = words.Length > 3 && words[^2..].All(w => float.TryParse(w, NumberStyles.Float, CultureInfo.InvariantCulture, out _));
+					var touched = Find(moved ? string.Join(' ', words[1..^2]) : name);
+					float cx = Screen.width / 2, cy = Screen.height / 2;
+					if (touched) Pointer(cx, cy, moved ? N(words.Length - 2) : cx, moved ? N(words.Length - 1) : cy, moved ? 10 : 0, touched);
+					break;
 				case "tap": Pointer(N(1), N(2), N(1), N(2), 0); break;
 				case "drag": Pointer(N(1), N(2), N(3), N(4), 10); break;
 				case "pinch": Pinch(N(1), N(2)); break;
@@ -86,23 +91,12 @@ public static class Player
 		Engine.Frame();
 	}
 
-	/// <summary>The engine's pointer ray hitting a 3-D object: OnMouseDown, then OnMouseUp.</summary>
-	static void Touch(string name)
-	{
-		var go = Find(name);
-		if (!go) return;
-		Input.Pointer(true, Screen.width / 2, Screen.height / 2);
-		Engine.Send(go, "OnMouseDown");
-		Engine.Frame();
-		Input.Pointer(false, Screen.width / 2, Screen.height / 2);
-		Engine.Send(go, "OnMouseUp");
-		Engine.Frame();
-	}
-
-	/// <summary>Presses at the first point, moves to the second over the given frames, and lets go.</summary>
-	static void Pointer(float x1, float y1, float x2, float y2, int steps)
+	/// <summary>Presses at the first point, moves to the second over the given frames, and lets go; a
+	/// touched 3-D object (the engine's pointer ray) gets OnMouseDown and OnMouseUp.</summary>
+	static void Pointer(float x1, float y1, float x2, float y2, int steps, GameObject touched = null)
 	{
 		Input.Pointer(true, x1, y1);
+		if (touched) Engine.Send(touched, "OnMouseDown");
 		Engine.Frame();
 		for (int i = 1; i <= steps; i++)
 		{
@@ -110,6 +104,7 @@ public static class Player
 			Engine.Frame();
 		}
 		Input.Pointer(false, x2, y2);
+		if (touched) Engine.Send(touched, "OnMouseUp");
 		Engine.Frame();
 	}
 

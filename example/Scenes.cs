@@ -219,9 +219,10 @@ public static class Scenes
 	static void DrawingScene()
 	{
 		var canvas = Obj<Drawing>("Canvas");
-		canvas.AddComponent<GUITexture>();
+		canvas.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 512, 512);
 		var drawing = Art(canvas.GetComponent<Drawing>(), f => f.StartsWith("t") ? 512 : 8 + 4 * (f[^1] - '0'));
-		Obj<GUITexture>("Frame"); Obj<GUITexture>("KK");
+		Obj<GUITexture>("Frame").GetComponent<GUITexture>().pixelInset = new Rect(0, 0, 512, 512);
+		Obj<GUITexture>("KK");
 		var rootCam = Obj<BrushCam>("RootCam");
 		rootCam.AddComponent<AudioSource>();
 		Art(rootCam.GetComponent<BrushCam>());

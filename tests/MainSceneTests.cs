@@ -85,7 +85,9 @@ public class MainSceneTests
 	[Fact]
 	public void M4_TappingHeadTailBodyAndLegsPlaysTheirReaction()
 	{
-		var s = new Session("wait 0.1").Do("touch Bip Head");
+		var s = new Session("wait 0.1").Do("touch Bip Head 900 300");
+		Assert.False(s.Saw("Ani = 41"));
+		s.Do("wait 1", "touch Bip Head");
 		Assert.True(s.Saw("[anim] Rex Ani = 41") && s.Saw("plays Growls"));
 		s.Do("wait 3", "touch Bip Tail");
 		Assert.True(s.Saw("[anim] Rex Ani = 45"));
@@ -96,14 +98,9 @@ public class MainSceneTests
 	}
 
 	[Fact]
-	public void TouchCountsOnlyForATapWhileTouchIsAllowed()
+	public void TouchCountsOnlyWhileTouchIsAllowed()
 	{
-		var s = new Session("wait 0.1");
-		Engine.Send(Obj("Bip Head"), "OnMouseDown");
-		s.Do("drag 300 300 600 300");
-		Engine.Send(Obj("Bip Head"), "OnMouseUp");
-		Assert.False(s.Saw("Ani = 41"));
-		s.Do("click BT_Roar", "touch Bip Head");
+		var s = new Session("wait 0.1").Do("click BT_Roar", "touch Bip Head");
 		Assert.False(s.Saw("Ani = 41"));
 	}
 
