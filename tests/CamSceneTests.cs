@@ -60,9 +60,10 @@ public class CamSceneTests
 		var s = InCam().Do("pinch 300 100");
 		Assert.True(Camera.main.fieldOfView > 30);
 		var model = Obj("DinoModel").transform;
-		var heading = model.eulerAngles.y;
-		s.Do("drag 300 300 600 300", "wait 1");
-		Assert.NotEqual(heading, model.eulerAngles.y, 1);
+		s.Do("wait 5");
+		Assert.Equal(180, model.eulerAngles.y, tolerance: 1);
+		s.Do("drag 300 300 600 300", "wait 3");
+		Assert.Equal(150, model.eulerAngles.y, tolerance: 1);
 		s.Do("click BT_CamReset", "press BT_CamRD", "wait 10", "release BT_CamRD", "wait 2");
 		var limit = 6 * (1280f / 720 / 1.3333f) + (Camera.main.fieldOfView / 30 - 1) * 12;
 		Assert.InRange(model.position.x, limit - 0.1f, limit + 0.3f);

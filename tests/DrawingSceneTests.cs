@@ -49,8 +49,9 @@ public class DrawingSceneTests
 	[Fact]
 	public void APressThatStartsRightOfTheCanvasTurnsTheModelAndPaintsNothing()
 	{
-		var s = InDrawing().Do("color 1 0 0", "drag 800 300 1000 300", "wait 1");
-		Assert.NotEqual(0, Obj("Root").transform.eulerAngles.y - 150, 1);
+		var s = InDrawing().Do("wait 5", "color 1 0 0", "drag 800 300 1000 400", "wait 3");
+		Assert.Equal(190, Obj("Root").transform.eulerAngles.y, tolerance: 1);
+		Assert.Equal(340, Obj("RootCam").transform.eulerAngles.x, tolerance: 1);
 		s.Do("drag 800 100 100 100");
 		Assert.Equal(White, Pixel(100, 100));
 	}

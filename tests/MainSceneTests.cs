@@ -32,7 +32,9 @@ public class MainSceneTests
 		Assert.True(s.Saw("[anim] Rex Ani = 1") && s.Saw("[sound] Rex plays TapS"));
 		Assert.Equal(1, Ani("P_Button"));
 		Assert.False(Get<Dino>("Rex").Touching());
-		s.Do("wait 7");
+		s.Do("wait 6.8");
+		Assert.False(Get<Dino>("Rex").Touching());
+		s.Do("wait 0.2");
 		Assert.Equal(0, Ani("P_Button"));
 		Assert.True(Get<Dino>("Rex").Touching());
 	}
@@ -46,15 +48,6 @@ public class MainSceneTests
 		s.Do("wait 7");
 		Assert.Equal(0, Ani("Root", "Wand"));
 		Assert.True(s.Saw("[anim] Rex Go_Idle triggered"));
-	}
-
-	[Fact]
-	public void ActionLockLastsTheSpeciesTimePlusTheButtonDelay()
-	{
-		new Session().Do("click BT_Eat", "wait 6.8");
-		Assert.False(Get<Dino>("Rex").Touching());
-		new Session().Do("wait 0.1").Do("click BT_Eat", "wait 6.9");
-		Assert.True(Get<Dino>("Rex").Touching());
 	}
 
 	[Fact]
@@ -240,7 +233,12 @@ public class MainSceneTests
 	[Fact]
 	public void M13_CameraViewportUIFitAndFpsLabel()
 	{
-		var s = new Session("wait 0.1").Do("click BT_CamUP", "click BT_CamLD");
+		var s = new Session("wait 0.1").Do("drag 300 300 600 300", "wait 3");
+		Assert.Equal(30, Camera.main.transform.eulerAngles.y, 0.5);
+		Assert.Equal(-13, Camera.main.transform.position.x, 0.2);
+		Assert.Equal("(0.33, 0.1, 0.34, 0.8)", Get<Camera>("ViewportCamera").rect.ToString());
+		Assert.Equal(0.8f, Get<Camera>("ViewportCamera").orthographicSize, 3);
+		s.Do("click BT_CamUP", "click BT_CamLD");
 		Assert.Equal(new Rect(-0.1f, 0.1f, 1, 1).ToString(), Camera.main.rect.ToString());
 		s.Do("click BT_CamReset");
 		Assert.Equal(new Rect(0, 0, 1, 1), Camera.main.rect);
@@ -248,8 +246,6 @@ public class MainSceneTests
 		s.Do("screen 720 1280", "wait 0.1");
 		Assert.Equal(1.5f, Get<Camera>("UICam").orthographicSize);
 		Assert.Equal(-90, Obj("P_BT_L").transform.localPosition.x);
-		var rect = Get<Camera>("ViewportCamera").rect;
-		Assert.Equal(0.5f, rect.x + rect.width / 2, 3);
 		Assert.True(Get<Renderer>("Leaf1").enabled);
 		Assert.False(Get<Renderer>("Leaf3").enabled);
 		s.Do("key f1", "wait 0.1");

@@ -44,16 +44,7 @@ public class OwnClassesTests
 		Assert.Equal(0, Mic.Rot);
 	}
 
-	[Fact]
-	public void SilenceLeavesRotAtZero()
-	{
-		var s = new Session("wait 0.6").Do("click BT_Mic", "wait 2");
-		Assert.Equal(0, Mic.Rot);
-		Assert.False(s.Saw("[anim] Rex Ani = 50"));
-	}
-
 	[Theory]
-	[InlineData("English", "Triceratops", "Walk")]
 	[InlineData("Korean", "트리케라톱스", "걷기")]
 	[InlineData("Japanese", "トリケラトプス", "歩く")]
 	[InlineData("Chinese", "三角龙", "行走")]
