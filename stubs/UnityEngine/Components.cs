@@ -126,6 +126,7 @@ namespace UnityEngine
 		}
 		public void Rewind() { foreach (var s in clips) s.time = 0; }
 		public IEnumerator GetEnumerator() => clips.GetEnumerator();
+		internal override void Started() { if (clip != null) Play(clip); }
 		internal override void Tick() { foreach (var s in clips.Where(s => s.playing)) s.time += Time.deltaTime * s.speed; }
 		internal override void Cloned() { clips = clips.Select(s => new AnimationState { name = s.name }).ToList(); }
 		internal override string State => "animation " + string.Join(", ", clips.Where(s => s.playing).Select(s => $"{s.name} at {s.time:0.##} s, speed {s.speed}"));

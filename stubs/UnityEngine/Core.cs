@@ -125,6 +125,8 @@ namespace UnityEngine
 		internal virtual string State => null;
 		/// <summary>Engine-side work each frame on an active object (clips advancing).</summary>
 		internal virtual void Tick() { }
+		/// <summary>Engine-side work when its object first starts (a default clip playing).</summary>
+		internal virtual void Started() { }
 		/// <summary>Gives a clone its own copy of mutable engine state.</summary>
 		internal virtual void Cloned() { }
 	}

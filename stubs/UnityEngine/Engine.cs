@@ -161,11 +161,7 @@ namespace UnityEngine
 			Time.Advance();
 			// A script whose object was hidden meanwhile gets its Start later, when it is shown.
 			foreach (var c in Scripts().Where(c => c.awoken && !c.started).ToList())
-				if (!c.destroyed && c.gameObject.activeInHierarchy)
-				{
-					c.started = true;
-					if (c is Animation a && a.clip != null) a.Play(a.clip); else Call(c, "Start");
-				}
+				if (c.gameObject.activeInHierarchy) { c.started = true; c.Started(); Call(c, "Start"); }
 			foreach (var c in Running()) c.Tick();
 			foreach (var c in Running()) Call(c, "Update");
 			foreach (var p in invokes.Where(p => p.due <= Time.now).OrderBy(p => p.due).ToList())
