@@ -687,15 +687,15 @@ public class Dino : MonoBehaviour {
 
         if (CK_Exit == false)
         { CamA.SetInteger("Ani", 1); }
+        CK_Board = true;
+        CK_Exit = true;
         // An open dinosaur picker is closed first so the exit and picker panels are never shown
-        // together.
+        // together; CK_Exit is already set, so DinoOff leaves touch off.
         if (CK_Dino == true)
         {
             DinoOff();
             GameObject.Find("Root").GetComponent<Root>().changeDinoExit();
         }
-        CK_Board = true;
-        CK_Exit = true;
     }
 
     /// <summary>
