@@ -13,6 +13,7 @@ public class Target : MonoBehaviour {
 	private float cx;
 	private float cy;
 	private Quaternion OP;
+	private Quaternion OPx;
 	private bool CK_Touch;
 	private bool TwoTouch;
 	private bool CK_Drag;
@@ -109,7 +110,7 @@ public class Target : MonoBehaviour {
 		            MCam.orthographicSize += deltaMagnitudeDiff * orthoZoomSpeed;
 		            
 		            // Make sure the orthographic size never drops below 0.1.
-		            MCam.orthographicSize = Mathf.Max(camera.orthographicSize, 0.1f);
+		            MCam.orthographicSize = Mathf.Max(MCam.orthographicSize, 0.1f);
 		        } else {
 		            // Otherwise change the field of view based on the change in distance between the touches.
 		            MCam.fieldOfView += deltaMagnitudeDiff * perspectiveZoomSpeed;
@@ -134,6 +135,7 @@ public class Target : MonoBehaviour {
 						y = Input.mousePosition.y/5;
 						oy = y;
 						OP = transform.localRotation;
+						OPx = CamX.transform.rotation;
 						CK_Drag = false;
 					}
 					
@@ -145,9 +147,9 @@ public class Target : MonoBehaviour {
 						y = oy - Input.mousePosition.y/5 + cy;
 						// The pitch stays within -70 to 170 degrees.
 						y = Mathf.Clamp (y, -70f, 170f);
-						// The rig only moves while the press is held. An unchanged rotation means
-						// the press is still a tap.
-						if(OP != transform.localRotation){
+						// The rig only moves while the press is held. An unchanged yaw and pitch
+						// mean the press is still a tap.
+						if(OP != transform.localRotation || OPx != CamX.transform.rotation){
 							CK_Drag = true;
 							CK_Click = false;
 						}else{
