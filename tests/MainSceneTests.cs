@@ -114,6 +114,8 @@ public class MainSceneTests
 		var s = new Session("wait 0.1").Do("drag 300 300 600 300");
 		Assert.False(s.Saw("[anim] Rex Ani"));
 		Assert.Equal(30, Obj("Target").transform.eulerAngles.y, 2);
+		s.Do("drag 600 200 600 500");
+		Assert.False(s.Saw("[anim] Rex Ani"));
 		s.Do("pinch 300 100");
 		var fov = Camera.main.fieldOfView;
 		Assert.True(fov > 30);
@@ -224,6 +226,9 @@ public class MainSceneTests
 		s.Do("click BT_Cancel", "wait 0.5");
 		Assert.False(Obj("BD_Exit").activeSelf);
 		Assert.True(Get<Dino>("Rex").Touching());
+		s.Do("click BT_changeDinoOn", "key up", "wait 0.5");
+		Assert.False(Obj("BD_Dino").activeSelf);
+		Assert.False(Get<Dino>("Rex").Touching());
 		s.Do("language Japanese", "platform Android", "key escape");
 		Assert.Equal("終了しますか ？", Get<UILabel>("L_Exit").text);
 		s.Do("click BT_Exit", "wait 0.3");
