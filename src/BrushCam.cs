@@ -328,6 +328,23 @@ MonoBehaviour
 			}
 				}
 			}
+			// A release anywhere drops the anchor, so only a fresh press right of the canvas
+			// rotates again.
+			if
+			(
+			Input
+			.
+			GetMouseButtonUp
+			(
+			0
+			)
+			)
+			{
+				CK_Inside
+				=
+				false
+				;
+			}
 			
 			
 			// Only y is applied, as pitch. Slerp with deltaTime * 2 eases toward the target
