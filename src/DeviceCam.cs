@@ -189,8 +189,10 @@ public class DeviceCam : MonoBehaviour
             }
 
 
-            // The running texture is stopped before a new one is made for the other camera.
+            // The running texture is stopped and destroyed before a new one is made for the other
+            // camera.
             frontCam.Stop();
+            Destroy(frontCam);
             _turnOn();
 
 

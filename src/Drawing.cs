@@ -409,6 +409,8 @@ public class Drawing : MonoBehaviour {
 			Texture2D tex = new Texture2D(128,128);
 			// LoadImage resizes the 128x128 placeholder to the saved image's size.
 			tex.LoadImage(bytes);
+			// The preview from an earlier save is destroyed before the new one replaces it.
+			Destroy(GameObject.Find("KK").GetComponent<GUITexture>().texture);
 			GameObject.Find("KK").GetComponent<GUITexture>().texture = tex;
 		}
 		else
