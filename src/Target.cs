@@ -59,7 +59,7 @@ public class Target : MonoBehaviour {
 	void TurnCam () {
 		// The field of view shrinks as the screen widens. For example, 16:9 gives 1.78 × 22.72 =
 		// 40, so the FOV is 30. 9:16 gives 12, so the FOV is 58.
-		MCam.fieldOfView = 70 - (int)((float)Screen.width/(float)Screen.height*22.72f);
+		MCam.fieldOfView = 70 - (int)((float)Screen.width/Screen.height*22.72f);
 	}
 	
 	void Update() {
@@ -190,11 +190,9 @@ public class Target : MonoBehaviour {
 				}
 				if (!TwoTouch){
 					// Runing is added to the yaw, and it is 0 in this code.
-					Quaternion TR = Quaternion.Euler (0,-x+Runing,0);
-					transform.rotation = TR;
+					transform.rotation = Quaternion.Euler (0,-x+Runing,0);
 					
-					Quaternion TRx = Quaternion.Euler (y,0,0);
-					CamX.transform.rotation = TRx;
+					CamX.transform.rotation = Quaternion.Euler (y,0,0);
 				}
 			}
            	
@@ -286,7 +284,6 @@ public class Target : MonoBehaviour {
 	}
 	
 	public void ChangeDino(){
-		GDino = null;
 		GDino = GameObject.FindGameObjectWithTag ("Dino");
 	}
 }
