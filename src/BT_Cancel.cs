@@ -24,14 +24,14 @@ MonoBehaviour
 	(
 	)
 	{
-		ec
+		Play_Cancel
 		(
 		)
 		;
 	}
 	
 	void
-	ec
+	Play_Cancel
 	(
 	)
 	{
@@ -113,7 +113,7 @@ MonoBehaviour
 	(
 	)
 	{
-		ec
+		Play_Cancel
 		(
 		)
 		;

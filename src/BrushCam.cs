@@ -264,8 +264,6 @@ MonoBehaviour
 				=
 				transform
 				.
-				transform
-				.
 				eulerAngles
 				.
 				x

@@ -360,8 +360,6 @@ MonoBehaviour
 								=
 									transform
 									.
-									transform
-									.
 									eulerAngles
 									.
 									x
@@ -539,7 +537,7 @@ MonoBehaviour
 		// Korean, Japanese and Chinese get their own prompt. Every other system language gets
 		// English.
 		string
-		temp
+		MsgString
 		=
 		Application
 		.
@@ -551,12 +549,12 @@ MonoBehaviour
 		;
 		if
 		(
-		temp
+		MsgString
 		==
 		"Korean"
 		)
 		{
-			temp
+			MsgString
 			=
 			"어플을 종료 하시겠습니까 ?"
 			;
@@ -564,12 +562,12 @@ MonoBehaviour
 		else
 		if
 		(
-		temp
+		MsgString
 		==
 		"Japanese"
 		)
 		{
-			temp
+			MsgString
 			=
 			"終了しますか ？"
 			;
@@ -577,19 +575,19 @@ MonoBehaviour
 		else
 		if
 		(
-		temp
+		MsgString
 		==
 		"Chinese"
 		)
 		{
-			temp
+			MsgString
 			=
 			"您确定要退出吗 ？"
 			;
 		}
 		else
 		{
-			temp
+			MsgString
 			=
 			"Are you want to exit ?"
 			;
@@ -598,7 +596,7 @@ MonoBehaviour
 		.
 		text
 		=
-		temp
+		MsgString
 		;
 		
 		// Rotation and the store button stay blocked while the prompt is open.

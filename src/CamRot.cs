@@ -43,7 +43,7 @@ public class CamRot : MonoBehaviour
 
                     // cx is taken but only x uses it, and x never reaches the rotation below.
                     cx = transform.eulerAngles.y - 180;
-                    cy = transform.transform.eulerAngles.x;
+                    cy = transform.eulerAngles.x;
                     CK_Inside = true;
 
                 }
