@@ -83,9 +83,6 @@ MonoBehaviour
 		.
 		width
 		/
-		(
-		float
-		)
 		Screen
 		.
 		height
@@ -118,9 +115,6 @@ MonoBehaviour
 			.
 			localPosition
 			=
-			(
-			Vector3
-			)
 			new
 			Vector2
 			(

@@ -725,9 +725,6 @@ MonoBehaviour
 		.
 		width
 		/
-		(
-		float
-		)
 		Screen
 		.
 		height

@@ -111,13 +111,13 @@ public class DinoTrans : MonoBehaviour {
 					case 1:
 						// Pan limits grow with the field of view. At 60 degrees the vertical limit
 						// is 6+(2-1)*5 = 11, and at 30 it is 6.
-						if(ty>-6-((float)(MCam.fieldOfView/30-1))*5)
+						if(ty>-6-(MCam.fieldOfView/30-1)*5)
 						{
 							ty-=0.2f;
 						}
 						break;
 					case 2:
-						if(ty<6+((float)(MCam.fieldOfView/30-1))*5)
+						if(ty<6+(MCam.fieldOfView/30-1)*5)
 						{
 							ty+=0.2f;
 						}
@@ -126,14 +126,14 @@ public class DinoTrans : MonoBehaviour {
 
 						// The horizontal limit also scales with aspect relative to 4:3. At 16:9
 						// and 30 degrees it is 6*1.333 = 8.
-						if(tx<6*((float)Screen.width/Screen.height/1.3333f)+((float)(MCam.fieldOfView/30-1))*12)
+						if(tx<6*((float)Screen.width/Screen.height/1.3333f)+(MCam.fieldOfView/30-1)*12)
 						{
 							tx+=0.2f;
 						}
 						break;
 					case 4:
 
-						if(tx>-6*((float)Screen.width/Screen.height/1.3333f)-((float)(MCam.fieldOfView/30-1))*12)
+						if(tx>-6*((float)Screen.width/Screen.height/1.3333f)-(MCam.fieldOfView/30-1)*12)
 						{
 							tx-=0.2f;
 						}
@@ -272,7 +272,7 @@ public class DinoTrans : MonoBehaviour {
 	{
 		// The field of view shrinks as the screen widens. At 4:3 it is 70-30 = 40, and at 16:9 it
 		// is 70-40 = 30.
-		MCam.fieldOfView = (70-(int)((float)Screen.width/(float)Screen.height*22.72f));
+		MCam.fieldOfView = (70-(int)((float)Screen.width/Screen.height*22.72f));
 	}
 
 	public void CamUP()

@@ -123,7 +123,7 @@ public class Drawing : MonoBehaviour {
 		PaintSet.SetActive(false);
 		
 		S_Brush.color=Color.black;
-		GetComponent<GUITexture>().texture = (Texture)texture; 
+		GetComponent<GUITexture>().texture = texture; 
 		GameObject.Find("Body").GetComponent<Renderer>().material.mainTexture = texture;
 		GameObject.Find("Eye_L").GetComponent<Renderer>().material.mainTexture = texture;
 		GameObject.Find("Eye_R").GetComponent<Renderer>().material.mainTexture = texture;
@@ -147,7 +147,7 @@ public class Drawing : MonoBehaviour {
 		// 208 pixels, e.g. 1080 gives zoom 1.7.
 		if(Screen.height >720)
 		{
-			zoom =(float)(Screen.height-208)/512f;
+			zoom =(Screen.height-208)/512f;
 			GetComponent<GUITexture>().pixelInset = new Rect(0,0,512*zoom,512*zoom);
 			Frame. pixelInset = new Rect(0,0,512*zoom,512*zoom);
 		}
@@ -205,7 +205,7 @@ public class Drawing : MonoBehaviour {
 								{
 									float dx = ePoint.x-sPoint.x;
 									float dy = ePoint.y-sPoint.y;
-									float disRatio = (float)j/distence;
+									float disRatio = j/distence;
 									Vector2 pPoint = new Vector2(sPoint.x +(dx *disRatio), sPoint.y+(dy*disRatio));
 									// Screen position is divided by zoom to map back onto the
 									// 512-pixel texture space.

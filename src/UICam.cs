@@ -35,18 +35,18 @@ public class UICam : MonoBehaviour {
 			// 카메라[UICam 반지] 조절
 				cam.orthographicSize = 1.5f;
 			// 갤럭시Z5 - 세로 모드 = 16:10 > 현재 < 기준값 1.6
-				if ((float)Screen.height / (float)Screen.width <= 1.34f){ // 아이패드3 - 세로 모드 = 4:3 기준값 1.34 > 현재 <
+				if ((float)Screen.height / Screen.width <= 1.34f){ // 아이패드3 - 세로 모드 = 4:3 기준값 1.34 > 현재 <
 					cam.orthographicSize = 1.4f;
-				}else if ((float)Screen.height / (float)Screen.width <= 1.5f){
+				}else if ((float)Screen.height / Screen.width <= 1.5f){
 					cam.orthographicSize = 1.433f;
-				}else if ((float)Screen.height / (float)Screen.width <= 1.6f){
+				}else if ((float)Screen.height / Screen.width <= 1.6f){
 					cam.orthographicSize = 1.466f;
-				}else if ((float)Screen.height / (float)Screen.width <= 1.78f){ // 아이폰 - 세로 모드 = 16:9 < 현재 >	기준값 1.78
+				}else if ((float)Screen.height / Screen.width <= 1.78f){ // 아이폰 - 세로 모드 = 16:9 < 현재 >	기준값 1.78
 					cam.orthographicSize = 1.5f;
 				}else{ // 스마트폰 신형들..
 					// Taller-than-16:9 screens grow with the ratio: 1080x2400 gives 2.22 - 0.3 =
 					// 1.92.
-					cam.orthographicSize = (float)Screen.height / (float)Screen.width -0.3f;
+					cam.orthographicSize = (float)Screen.height / Screen.width -0.3f;
 				}
 		// 가로 모드 = Reset 0,0,0 원본 값으로 조절
 		}else{
