@@ -128,19 +128,6 @@ public class Drawing : MonoBehaviour {
 		GameObject.Find("Eye_L").GetComponent<Renderer>().material.mainTexture = texture;
 		GameObject.Find("Eye_R").GetComponent<Renderer>().material.mainTexture = texture;
 		
-		// This copy is built and never used; only Brush's size and alpha are read here.
-		Texture2D tex = new Texture2D(Brush.width,Brush.height);
-		for(int y=0;y<Brush.height;y++)
-		{
-			for(int x=0;x<Brush.height;x++)
-			{
-				Color pixCol = Brush.GetPixel(x,y);
-				if(pixCol.a !=0)
-				{
-					tex.SetPixel(x,y,pixCol);
-				}
-			}
-		}
 		Pal = Color.black;
 		GameObject.Find("Brush00").GetComponent<Animator>().SetBool("On",true);
 		// On screens taller than 720 pixels the 512-pixel canvas is scaled to fill the height less
@@ -192,20 +179,20 @@ public class Drawing : MonoBehaviour {
 						// apart so fast strokes leave no gaps.
 						if(Vector2.Distance(ePoint,sPoint) !=0)
 						{
-							float distence = Vector2.Distance(sPoint,ePoint);
+							float distance = Vector2.Distance(sPoint,ePoint);
 							// Shorter moves only advance sPoint, and the single stamp below covers
 							// them.
-							if(distence > Brush.width/3f)
+							if(distance > Brush.width/3f)
 							{
 								// For paint and crayon, CK_Drawed skips the extra stamp below on
 								// frames that already interpolated, so overlapping alpha is not
 								// laid twice.
 								if(CK_Tool !=0){CK_Drawed = true;}
-								for(int j=0; j< distence; j+=(int)(Brush.width/3f))
+								for(int j=0; j< distance; j+=(int)(Brush.width/3f))
 								{
 									float dx = ePoint.x-sPoint.x;
 									float dy = ePoint.y-sPoint.y;
-									float disRatio = j/distence;
+									float disRatio = j/distance;
 									Vector2 pPoint = new Vector2(sPoint.x +(dx *disRatio), sPoint.y+(dy*disRatio));
 									// Screen position is divided by zoom to map back onto the
 									// 512-pixel texture space.
