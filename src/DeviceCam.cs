@@ -8,7 +8,7 @@ public class DeviceCam : MonoBehaviour
 {
 
 
-    WebCamTexture frontCam;
+    WebCamTexture webCamTexture;
     string rearCamName = string.Empty;
     string frontCamName = string.Empty;
     public GameObject Shadow;
@@ -42,10 +42,10 @@ public class DeviceCam : MonoBehaviour
     void Update()
     {
 
-        if (frontCam.isPlaying)
+        if (webCamTexture.isPlaying)
         {
             // Turns the quad to match the rotation the device reports for the video frame.
-            transform.eulerAngles = new Vector3(0.0f, 0.0f, frontCam.videoRotationAngle);
+            transform.eulerAngles = new Vector3(0.0f, 0.0f, webCamTexture.videoRotationAngle);
            
 	
         }
@@ -103,20 +103,20 @@ public class DeviceCam : MonoBehaviour
         // 10 fps.
         if (Screen.width > 1280)
         {
-            frontCam = new WebCamTexture(cam, 1280, 880, 10);
+            webCamTexture = new WebCamTexture(cam, 1280, 880, 10);
         }
         else
         {
             
-            frontCam = new WebCamTexture(cam, Screen.width, Screen.height, 10);
+            webCamTexture = new WebCamTexture(cam, Screen.width, Screen.height, 10);
         }
 
 
 
-        GetComponent<Renderer>().material.mainTexture = frontCam;
+        GetComponent<Renderer>().material.mainTexture = webCamTexture;
         
 
-        frontCam.Play();
+        webCamTexture.Play();
     }
 
 
@@ -191,8 +191,8 @@ public class DeviceCam : MonoBehaviour
 
             // The running texture is stopped and destroyed before a new one is made for the other
             // camera.
-            frontCam.Stop();
-            Destroy(frontCam);
+            webCamTexture.Stop();
+            Destroy(webCamTexture);
             _turnOn();
 
 
@@ -218,12 +218,12 @@ public class DeviceCam : MonoBehaviour
     }
     public void CamOff()
     {
-        frontCam.Stop();
+        webCamTexture.Stop();
     }
 
     public void CamOn()
     {
-        frontCam.Play();
+        webCamTexture.Play();
     }
 
 }
