@@ -208,17 +208,17 @@ public class Target : MonoBehaviour {
 	void GoMenu()
 	{
 		// The exit prompt is chosen by system language, with English for any other language.
-		string Loca = Application.systemLanguage.ToString();
-		if (Loca == "Korean"){
-			Loca = "어플을 종료 하시겠습니까 ?";
-		}else if (Loca == "Japanese"){
-			Loca = "終了しますか ？";
-		}else if (Loca == "Chinese"){
-			Loca = "您确定要退出吗 ？";
+		string MsgString = Application.systemLanguage.ToString();
+		if (MsgString == "Korean"){
+			MsgString = "어플을 종료 하시겠습니까 ?";
+		}else if (MsgString == "Japanese"){
+			MsgString = "終了しますか ？";
+		}else if (MsgString == "Chinese"){
+			MsgString = "您确定要退出吗 ？";
 		}else{
-			Loca = "Are you want to exit ?";
+			MsgString = "Are you want to exit ?";
 		}
-		L_Exit.text = Loca;
+		L_Exit.text = MsgString;
 		GDino.GetComponent<Dino>().ExitOn();
 		NGUITools.SetActive(Board,true);
 	}
