@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Drives the paused-viewer dinosaur through legacy Animation clips, and owns the play/pause button
