@@ -51,8 +51,7 @@ public class DinoC : MonoBehaviour {
 
                     _state.speed = 0.0f;
 
-                    // PCount is never set to 8 or 9 in this class, so these seeks do not run from
-                    // the methods shown.
+                    // PCount is never set to 8 or 9 in this class, so these seeks do not run.
                     if (PCount == 8)
                     {
                         _state.time = 3.0f;

@@ -189,7 +189,7 @@ public class Target : MonoBehaviour {
 	           		}
 				}
 				if (!TwoTouch){
-					// Runing is added to the yaw, and it is 0 in this code.
+					// Runing is added to the yaw; nothing changes it from 0.
 					transform.rotation = Quaternion.Euler (0,-x+Runing,0);
 					
 					CamX.transform.rotation = Quaternion.Euler (y,0,0);
