@@ -211,11 +211,11 @@ public class Drawing : MonoBehaviour {
 												// Alpha-blends Pal over the existing pixel by the
 												// brush alpha, e.g. alpha 0.25 keeps 75% of the old
 												// colour.
-												Color org = new Color(Pal.r*pixCol.a + Origin.r*(1-pixCol.a),
+												Color blended = new Color(Pal.r*pixCol.a + Origin.r*(1-pixCol.a),
 																     					Pal.g*pixCol.a + Origin.g*(1-pixCol.a),
 																     					Pal.b*pixCol.a + Origin.b*(1-pixCol.a),
 																     					pixCol.a);
-												texture.SetPixel( x+(int)pPoint.x - Brush.width/2, y+(int)pPoint.y- Brush.height/2, org);
+												texture.SetPixel( x+(int)pPoint.x - Brush.width/2, y+(int)pPoint.y- Brush.height/2, blended);
 											}
 										}
 									}
@@ -241,11 +241,11 @@ public class Drawing : MonoBehaviour {
 									if(pixCol.a !=0)	
 									{
 										Color Origin = texture.GetPixel( x+(int)cPoint.x - Brush.width/2, y+(int)cPoint.y- Brush.height/2);
-										Color org = new Color(Pal.r*pixCol.a + Origin.r*(1-pixCol.a),
+										Color blended = new Color(Pal.r*pixCol.a + Origin.r*(1-pixCol.a),
 														     					Pal.g*pixCol.a + Origin.g*(1-pixCol.a),
 														     					Pal.b*pixCol.a + Origin.b*(1-pixCol.a),
 														     					pixCol.a);
-										texture.SetPixel( x+(int)cPoint.x - Brush.width/2, y+(int)cPoint.y- Brush.height/2, org);
+										texture.SetPixel( x+(int)cPoint.x - Brush.width/2, y+(int)cPoint.y- Brush.height/2, blended);
 									}
 								}
 							}
